@@ -28,6 +28,8 @@ public static class Level {
 			coin.AddComponent<Rotator>().rotateAmount = 5;
 		}
 		Box("Checkpoint", 8, 1, 1, 0.2f, "Checkpoint");
+		Box("TeleportDevice", 10, 1, 0.5f, 0.5f, "TeleportDevice");
+		Box("Enemy", -4, 1, 1, 1, "Enemy").AddComponent<Enemy>();
 
 		var player = Box("Player", 0, 1, 1, 1, "Player");
 		player.AddComponent<Rigidbody2D>();

@@ -130,23 +130,23 @@ namespace UnityEngine {
 					float half = t.localScale.y / 2, bottom = t.position.y - half;
 					if(!body.isKinematic) body.velocity.y -= 9.81f * step;
 					t.position += body.velocity * step;
-					// a falling body that comes down onto a box stands on it, and stops
-					foreach(var p in boxes.Select(o => o.transform)) {
+					if(body.isKinematic) continue;
+					foreach(var o in boxes.Where(o => o != g)) {
+						var p = o.transform;
 						float top = p.position.y + p.localScale.y / 2;
-						if(!body.isKinematic && p != t && bottom > top - 0.1f && Near(p, new(t.position.x, t.position.y - half), Mathf.Abs(t.localScale.x) - 0.01f, 0)) {
+						// a falling body that comes down onto a box stands on it, and stops
+						if(bottom > top - 0.1f && Near(p, new(t.position.x, t.position.y - half), Mathf.Abs(t.localScale.x) - 0.01f, 0)) {
 							t.position = new(t.position.x, top + half, 0);
 							body.velocity = Vector2.zero;
 						}
+						if(!Near(p, t.position, Mathf.Abs(t.localScale.x) + 0.02f, t.localScale.y + 0.02f))
+							touching.Remove((g, o));
+						else if(touching.Add((g, o))) {
+							Send(g, "OnCollisionEnter2D", new Collision2D { gameObject = o });
+							Send(o, "OnCollisionEnter2D", new Collision2D { gameObject = g });
+						}
 					}
 				}
-			foreach(var a in boxes)
-				foreach(var b in boxes.SkipWhile(o => o != a).Skip(1))
-					if(!Near(a.transform, b.transform.position, Mathf.Abs(b.transform.localScale.x) + 0.02f, b.transform.localScale.y + 0.02f))
-						touching.Remove((a, b));
-					else if(touching.Add((a, b))) {
-						Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b });
-						Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a });
-					}
 			Send("Update");
 			foreach(var r in routines.ToArray())
 				if(routines.Contains(r) && (r.e.Current is not WaitForSeconds w || w.until <= time) && !r.e.MoveNext())

@@ -66,6 +66,12 @@ public class PlayerMovement : MonoBehaviour {
 			isJumping = false;
 		}
 		
+		// teleport logic
+		if(isTeleporting) {
+			this.teleport();
+			isTeleporting = false;
+		}
+		
 		// check to respawn at checkpoint
 		if(transform.position.y < this.lowestPointBeforeRespawn)
 			this.die();
@@ -79,7 +85,7 @@ public class PlayerMovement : MonoBehaviour {
 	}
 	
 	private void teleport() {
-
+		transform.position = this.currentCheckpoint.position;
 	}
 
 	private void die() {
@@ -101,6 +107,11 @@ public class PlayerMovement : MonoBehaviour {
 			this.updateCoinText();
 		} else if(objectCollidedWith.gameObject.CompareTag("Checkpoint")) {
 			this.currentCheckpoint = objectCollidedWith.gameObject.transform;
+		} else if(objectCollidedWith.gameObject.CompareTag("TeleportDevice")) {
+			Destroy(objectCollidedWith.gameObject);
+			this.hasTeleportDevice = true;
+		} else if(objectCollidedWith.gameObject.CompareTag("Enemy")) {
+			this.die();
 		}
 	}
 	
