@@ -1,4 +1,4 @@
-// The start: builds the level that a scene would hold and plays it from typed steps, such as "right 40".
+// The start: builds the level a scene would hold and plays it from typed steps, such as "right 40".
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,11 +22,8 @@ public static class Level {
 		Application.loadedLevelName = null;
 		int ground = LayerMask.NameToLayer("Ground");
 		Box("Ground", 10, 0, 30, 1).layer = ground;
-		foreach(var x in new[] { 3, 5 }) {
-			var coin = Box("Coin", x, 1, 0.5f, 0.5f, "Collectable");
-			coin.AddComponent<Collectable>();
-			coin.AddComponent<Rotator>().rotateAmount = 5;
-		}
+		foreach(var x in new[] { 3, 5 })
+			Box("Coin", x, 1, 0.5f, 0.5f, "Collectable").AddComponent<Rotator>().rotateAmount = 5;
 		Box("Checkpoint", 8, 1, 1, 0.2f, "Checkpoint");
 		Box("TeleportDevice", 10, 1, 0.5f, 0.5f, "TeleportDevice");
 		Box("Enemy", -4, 1, 1, 1, "Enemy").AddComponent<Enemy>();

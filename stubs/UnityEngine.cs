@@ -1,5 +1,4 @@
-// Stands in for the Unity engine, which can't run here: what the scripts and the start call,
-// and a plain frame loop with its physics, messages and coroutines.
+// Stands in for the Unity engine, which can't run here: what the scripts and the start call, and a frame loop.
 using System.Collections;
 using System.Reflection;
 
@@ -82,7 +81,7 @@ namespace UnityEngine {
 		public Vector3 localPosition, localScale, eulerAngles;
 		public Vector3 position { get => parent == null ? localPosition : parent.position + localPosition; set => localPosition = value; }
 		public void Rotate(float x, float y, float z) => eulerAngles += new Vector3(x, y, z);
-		public Transform Find(string name) => Loop.scene.FirstOrDefault(g => g.transform.parent == this && g.name == name)?.transform;
+		public Transform Find(string name) => Loop.scene.First(g => g.transform.parent == this && g.name == name).transform;
 	}
 
 	public class MonoBehaviour : Component {
@@ -118,7 +117,6 @@ namespace UnityEngine {
 
 		public static List<GameObject> Boxes() => scene.Where(g => g.activeSelf && g.GetComponent<BoxCollider2D>() != null).ToList();
 
-		// whether p lies in t's box grown by w x h
 		public static bool Near(Transform t, Vector2 p, float w, float h) => Mathf.Abs(p.x - t.position.x) <= (Mathf.Abs(t.localScale.x) + w) / 2 && Mathf.Abs(p.y - t.position.y) <= (t.localScale.y + h) / 2;
 
 		public static void Frame() {
@@ -134,7 +132,7 @@ namespace UnityEngine {
 					foreach(var o in boxes.Where(o => o != g)) {
 						var p = o.transform;
 						float top = p.position.y + p.localScale.y / 2;
-						// a falling body that comes down onto a box stands on it, and stops
+						// a falling body lands on a box and stops
 						if(bottom > top - 0.1f && Near(p, new(t.position.x, t.position.y - half), Mathf.Abs(t.localScale.x) - 0.01f, 0)) {
 							t.position = new(t.position.x, top + half, 0);
 							body.velocity = Vector2.zero;

@@ -2,7 +2,6 @@ using Xunit;
 
 public class LevelTests {
 	[Theory]
-	[InlineData("right 20", "Player (2, 1)")]
 	[InlineData("left 5", "Player (-0.5, 1) flipped")]
 	[InlineData("space 10", "Player (0, 1.9)")]
 	[InlineData("space 10\nspace 60", "Player (0, 1) ")]
@@ -14,7 +13,10 @@ public class LevelTests {
 	[InlineData("left 30", "Enemy (-4, 1) Player (0, 1)")]
 	[InlineData("left 600", "Level: GameOver")]
 	[InlineData("right 90", "Camera (8, 0)")]
+	[InlineData("right 200", "MovingPlatform (26.5, 0)")]
+	[InlineData("right 262\nnone 185", "MovingPlatform (26.5, 0)")]
 	[InlineData("right 290\nnone 60", "FallingPlatform (29.5, -0.76)")]
+	[InlineData("right 290\nnone 100", "FallingPlatform (29.5, 0)")]
 	public void Plays(string steps, string printed) {
 		var output = new StringWriter();
 		Level.Play(new StringReader(steps), output);

@@ -33,6 +33,7 @@ public class FallingPlatform : MonoBehaviour {
 		gameObject.SetActive(false);
 		isFalling = false;
 		rgbd.transform.position = originalPosition;
+		rgbd.velocity = Vector2.zero;
 		gameObject.SetActive(true);
 	}
 }

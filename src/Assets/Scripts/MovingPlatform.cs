@@ -15,7 +15,9 @@ public class MovingPlatform : MonoBehaviour {
 	
 	void Awake() {
 		rgbd = GetComponent<Rigidbody2D>();
-		isMoving = false;
+		isMoving = !onlyMoveOnCollide;
+		minX = this.transform.position.x;
+		minY = this.transform.position.y;
 		maxX = this.transform.position.x + movementX;
 		maxY = this.transform.position.y + movementY;
 	}
@@ -25,10 +27,15 @@ public class MovingPlatform : MonoBehaviour {
 	
 	void FixedUpdate() {
 		if(isMoving) {
-			if(transform.position.x < maxX)
-				rgbd.velocity = new Vector2(speed, rgbd.velocity.y);
-			if(transform.position.y < maxY)
-				rgbd.velocity = new Vector2(rgbd.velocity.x, speed);
+			if(transform.position.x >= maxX && transform.position.y >= maxY)
+				hasReachedEndPosition = true;
+			else if(transform.position.x <= minX && transform.position.y <= minY)
+				hasReachedEndPosition = false;
+			float velocity = hasReachedEndPosition ? -speed : speed;
+			if(movementX != 0)
+				rgbd.velocity = new Vector2(velocity, rgbd.velocity.y);
+			if(movementY != 0)
+				rgbd.velocity = new Vector2(rgbd.velocity.x, velocity);
 		}
 	}
 	
