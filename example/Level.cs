@@ -57,6 +57,7 @@ public static class Level {
 		camera.targetTransform = player.transform;
 		camera.xsnapDistance = 8;
 		camera.ysnapDistance = 2;
+		Box("Cloud", 0, 6).AddComponent<CloudMovement>().speed = 0.01f;
 
 		Loop.Send("Awake");
 		for(string line; Application.loadedLevelName == null && (line = input.ReadLine()) != null; ) {

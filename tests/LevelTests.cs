@@ -13,6 +13,8 @@ public class LevelTests {
 	[InlineData("left 30", "Enemy (-4, 1) Player (0, 1)")]
 	[InlineData("left 600", "Level: GameOver")]
 	[InlineData("right 90", "Camera (8, 0)")]
+	[InlineData("space 30", "Camera (0, 2)")]
+	[InlineData("none 50", "Cloud (0.5, 6)")]
 	[InlineData("right 200", "MovingPlatform (26.5, 0)")]
 	[InlineData("right 262\nnone 185", "MovingPlatform (26.5, 0)")]
 	[InlineData("right 290\nnone 60", "FallingPlatform (29.5, -0.76)")]

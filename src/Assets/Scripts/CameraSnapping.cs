@@ -13,5 +13,7 @@ public class CameraSnapping : MonoBehaviour {
 	void Update() {
 		if(targetTransform.position.x > transform.position.x + xsnapDistance)
 			transform.position = new Vector3(transform.position.x + xsnapDistance, transform.position.y, transform.position.z);
+		if(targetTransform.position.y > transform.position.y + ysnapDistance)
+			transform.position = new Vector3(transform.position.x, transform.position.y + ysnapDistance, transform.position.z);
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public class CloudMovement : MonoBehaviour {
+	public float speed;
 
 	
 	// Use this for initialization
@@ -10,6 +11,6 @@ public class CloudMovement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		transform.position += new Vector3(speed, 0, 0);
 	}
 }
