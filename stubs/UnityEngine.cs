@@ -66,7 +66,8 @@ namespace UnityEngine {
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 		public bool CompareTag(string tag) => this.tag == tag;
 		public void SetActive(bool value) {
-			if(!(activeSelf = value)) Loop.routines.RemoveAll(r => r.b.gameObject == this);
+			activeSelf = value;
+			if(!value) Loop.routines.RemoveAll(r => r.b.gameObject == this);
 		}
 	}
 
